@@ -15,6 +15,7 @@ public class GUIController : MonoBehaviour {
 	/// </summary>
 	private void Awake () {
 		GameConfig.LoadPlayerData();
+		CheckScreenResolution();
 		Screen.sleepTimeout = 20;
 	}
 

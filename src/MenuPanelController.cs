@@ -95,7 +95,7 @@ public class MenuPanelController : MonoBehaviour {
 			GameObject.Find("GUIController").SendMessage("ActiveStartPanel");
 			break;
 		case Defines.MenuState.CHARACTER:
-			if(!isAnim){
+			if(!PanelBaseController.isAnim){
 				// An out-animation deactivates its panel when it finishes, so the target is
 				// reactivated before it slides in.
 				if(!mapPanel.activeSelf)
@@ -112,7 +112,7 @@ public class MenuPanelController : MonoBehaviour {
 			}
 			break;
 		case Defines.MenuState.UPGRADE:
-			if(!isAnim){
+			if(!PanelBaseController.isAnim){
 				if(!characterPanel.activeSelf)
 					characterPanel.SetActive(true);
 				
@@ -125,7 +125,7 @@ public class MenuPanelController : MonoBehaviour {
 			}
 			break;
 		case Defines.MenuState.SHOP:
-			if(!isAnim){
+			if(!PanelBaseController.isAnim){
 				// currentPanel is not changed while the shop is open, so it is still the panel
 				// that slid out when the shop opened.
 				if(!currentPanel.activeSelf)
@@ -145,7 +145,7 @@ public class MenuPanelController : MonoBehaviour {
 	}
 	
 	public void MapItemClick() {
-		if(!isAnim){
+		if(!PanelBaseController.isAnim){
 			if(!characterPanel.activeSelf)
 				characterPanel.SetActive(true);
 			
@@ -183,7 +183,7 @@ public class MenuPanelController : MonoBehaviour {
 	}
 	
 	public void UpgradeButtonClick() {
-		if(!isAnim){
+		if(!PanelBaseController.isAnim){
 			if(!upgradePanel.activeSelf)
 				upgradePanel.SetActive(true);
 			
@@ -200,7 +200,7 @@ public class MenuPanelController : MonoBehaviour {
 	
 	public void ShopButtonClick() {
 		// The shop opens only with a network connection; without one the click does nothing.
-		if(!isAnim && Application.internetReachability != NetworkReachability.NotReachable){
+		if(!PanelBaseController.isAnim && Application.internetReachability != NetworkReachability.NotReachable){
 			shopButton.SetActive(false);
 			if(!shopPanel.activeSelf)
 				shopPanel.SetActive(true);

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IronGameController : GameBaseController {
+	public GameObject ironEnviPrefab;
+
+	public void GenarateIronEnvi () {
+		GenerateEnvi(ironEnviPrefab);
+	}
+}
