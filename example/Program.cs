@@ -21,10 +21,10 @@ public class Host {
 	public string Run(string line) {
 		string command = line.Trim().Split(' ')[0];
 		string arg = line.Trim().Substring(command.Length).Trim();
-		GameObject target = GameObject.Find(arg);
 		switch(command) {
 		case "click":
 		case "swipe":
+			GameObject target = GameObject.Find(arg);
 			if(target == null) return "no active object " + arg;
 			if(command == "click") target.SendMessage("OnClick");
 			else target.transform.parent.GetComponent<UICenterOnChild>().CenterOn(target.transform);
