@@ -37,14 +37,21 @@ public static class Scenes {
 		return new AudioClip { name = name };
 	}
 
-	static GameObject Carousel(GameObject panel, string[] items) {
+	/// <summary>
+	/// A scroll view of items 640 apart, each but the first with an Unlock Button, and the arrows.
+	/// </summary>
+	static GameObject[] Carousel(GameObject panel, string[] names, MonoBehaviour target, string unlockMethod) {
 		GameObject view = Make("Scroll View", panel);
 		view.AddComponent<UIScrollView>();
 		view.AddComponent<UICenterOnChild>();
-		for(int i = 0; i < items.Length; i++) Make((i + 1) + " " + items[i], view, true, 640 * i);
+		GameObject[] items = new GameObject[names.Length];
+		for(int i = 0; i < names.Length; i++) {
+			items[i] = Make((i + 1) + " " + names[i], view, true, 640 * i);
+			if(i > 0) Button("Unlock Button", items[i], target, unlockMethod);
+		}
 		Make("Left Arrow", panel, false);
 		Make("Right Arrow", panel);
-		return view;
+		return items;
 	}
 
 	static GameObject Dialog<T>(string name, GameObject prefabs, string yes) where T : DiaLogBaseController, new() {
@@ -94,15 +101,12 @@ public static class Scenes {
 		MapPanelController map = Make("Map Panel", menu.gameObject, false).AddComponent<MapPanelController>();
 		menu.mapPanel = map.gameObject;
 		map.unlockDialogPrefab = unlockDialog;
-		map.scrollView = Carousel(menu.mapPanel, new[] { "Classic", "Brick", "Cloud", "Iron", "Wooden" }).GetComponent<UIScrollView>();
+		string[] themeNames = { "Classic", "Brick", "Cloud", "Iron", "Wooden" };
+		GameObject[] themes = Carousel(menu.mapPanel, themeNames, map, "UnlockThemeOnClick");
+		for(int i = 0; i < themes.Length; i++) Button(themeNames[i], themes[i], menu, "MapItemClick");
+		map.scrollView = themes[0].transform.parent.GetComponent<UIScrollView>();
 		map.leftArrow = map.transform.FindChild("Left Arrow").gameObject;
 		map.righArrow = map.transform.FindChild("Right Arrow").gameObject;
-		GameObject[] themes = new GameObject[5];
-		for(int i = 0; i < 5; i++) {
-			themes[i] = map.scrollView.transform.GetChild(i).gameObject;
-			Button(themes[i].name.Substring(2), themes[i], menu, "MapItemClick");
-			if(i > 0) Button("Unlock Button", themes[i], map, "UnlockThemeOnClick");
-		}
 		map.classicMap = themes[0];
 		map.brickMap = themes[1];
 		map.cloudMap = themes[2];
@@ -112,15 +116,11 @@ public static class Scenes {
 		CharacterPanelController character = Make("Character Panel", menu.gameObject, false).AddComponent<CharacterPanelController>();
 		menu.characterPanel = character.gameObject;
 		character.unlockDialogPrefab = unlockDialog;
-		character.scrollView = Carousel(menu.characterPanel, new[] { "Ball", "Superman", "Chicken", "Magneto", "Knight" }).GetComponent<UIScrollView>();
+		GameObject[] characters = Carousel(menu.characterPanel, new[] { "Ball", "Superman", "Chicken", "Magneto", "Knight" }, character, "UnlockCharacter");
+		character.scrollView = characters[0].transform.parent.GetComponent<UIScrollView>();
 		character.centerOnChild = character.scrollView.GetComponent<UICenterOnChild>();
 		character.leftArrow = character.transform.FindChild("Left Arrow").gameObject;
 		character.righArrow = character.transform.FindChild("Right Arrow").gameObject;
-		GameObject[] characters = new GameObject[5];
-		for(int i = 0; i < 5; i++) {
-			characters[i] = character.scrollView.transform.GetChild(i).gameObject;
-			if(i > 0) Button("Unlock Button", characters[i], character, "UnlockCharacter");
-		}
 		character.ballItem = characters[0];
 		character.supermanItem = characters[1];
 		character.chickenItem = characters[2];
