@@ -18,7 +18,7 @@ public class AdsController : MonoBehaviour {
     public double timeShowInterstitialInMinutes;
 
     void Awake() {
-        if (_instance) DestroyImmediate(gameObject);
+        if (_instance && _instance != this) DestroyImmediate(gameObject);
         else {
             DontDestroyOnLoad(gameObject);
             _instance = this;

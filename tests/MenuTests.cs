@@ -222,6 +222,21 @@ public class MenuTests : HostTest {
 		host.Run("load Menu");
 		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(AdsController)));
 		Assert.Same(ads, AdsController.Instance);
+		Engine.Reset();
+		Engine.Build(() => { new GameObject("Reader").AddComponent<AdsReader>(); new GameObject("AdsController").AddComponent<AdsController>(); });
+		ads = AdsController.Instance;
+		host.Run("load Menu");
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(AdsController)));
+		Assert.Same(ads, AdsController.Instance);
+	}
+
+	/// <summary>
+	/// Reads AdsController.Instance as it wakes, before the AdsController's own Awake.
+	/// </summary>
+	class AdsReader : MonoBehaviour {
+		void Awake() {
+			AdsController.Instance.Init();
+		}
 	}
 
 	[Fact]
