@@ -129,8 +129,7 @@ public class CharacterPanelController : PanelBaseController {
 	/// here.
 	/// </summary>
 	private void UnlockItem () {
-		string name = unlockedItem.name;
-		switch(name)
+		switch(unlockedItem.name)
 		{
 		case "2 Superman":
 			ES2.Save(true, "isSupermanUnlocked");
